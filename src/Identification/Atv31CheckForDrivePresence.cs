@@ -81,7 +81,7 @@ namespace ATV31ModbusSystemServices.Identification
         public override string GetDriveIdentifier()
         {
             string identifier = string.Empty;
-            object[] result = ((DeviceBrick)m_systemDevice).protocolsManager.ExecuteCommunicationService(_ZallanexIdentificationServiceId,
+            object[] result = ((DeviceBrick)systemDevice).protocolsManager.ExecuteCommunicationService(_ZallanexIdentificationServiceId,
                     new object[] { connectionId, (byte)0x01, TIME_OUT });
             if ((result != null) && (result.Length > 6)) {
                 // Reads three items from this list without checking its length, so a list shorter

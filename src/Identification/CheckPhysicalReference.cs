@@ -54,7 +54,7 @@ namespace ATV31ModbusSystemServices.Identification
         {
             // Reads one register (count 0x01) at the given address over the connection opened by
             // Connect.
-            return this.device.ProtocolManager.ExecuteCommunicationService("READ_PARAMETER", new object[] { this.connectionId, address, 0x01, CheckPhysicalReference.TIME_OUT });
+            return this.device.ProtocolsManager.ExecuteCommunicationService("READ_PARAMETER", new object[] { this.connectionId, address, 0x01, CheckPhysicalReference.TIME_OUT });
         }
 
         /// <summary>

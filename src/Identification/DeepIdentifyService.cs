@@ -52,7 +52,7 @@ namespace ATV31ModbusSystemServices.Identification
         /// </summary>
         protected override object[] ReadParameter(ushort address)
         {
-            return ((DeviceBrick)device).ProtocolManager.ExecuteCommunicationService("READ_PARAMETER",
+            return ((DeviceBrick)device).ProtocolsManager.ExecuteCommunicationService("READ_PARAMETER",
                     new object[] { this.connectionId, address, 0x01, DeepIdentifyService.TIME_OUT });
         }
 
