@@ -59,7 +59,7 @@ namespace ParametersManager.Architecture
         }
 
         public ParameterModel(string fileName)
-            : this(new Dictionary<string, string>(), string.Empty)
+            : this()
         {
             foreach (string line in File.ReadLines(fileName)) {
                 int separator = line.IndexOf('=');
