@@ -78,7 +78,7 @@ namespace ATV31ModbusSystemServices.Tests
         {
             string model = Path.GetTempFileName();
             string page = Path.GetTempFileName();
-            File.WriteAllLines(model, File.ReadAllLines(DeviceModel).Concat(attributes));
+            File.WriteAllLines(model, File.ReadAllLines(DeviceModel).Where(line => !line.EndsWith("_Reference_51IE54=")).Concat(attributes));
             Host(Drive(), model).Run("GetTopologyTableToPrint", model, page);
             return File.ReadAllText(page);
         }
@@ -98,6 +98,7 @@ namespace ATV31ModbusSystemServices.Tests
             Assert.Contains("<td>Appareil</td><td>ATV312H075M2</td>", page);
             Assert.Contains("<td>Carte de contrôle</td><td>VW3A58201</td>", page);
             Assert.Contains("<tr style=\"background-color:#C0C0C0\"><td>Caractéristiques</td>", page);
+            Assert.Contains("<td>Appareil</td><td></td>", PrintTopology());
         }
 
         [Fact]

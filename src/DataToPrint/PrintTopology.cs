@@ -129,8 +129,9 @@ namespace ATV31ModbusSystemServices.DataToPrint
                 tableToPrint.Add(new TopologyDescriptor(ATV31ModbusSystemServices.Properties.Resource.LBL_STRUCTURE, string.Empty, _COLOR_LIGHTGRAY));
 
                 // The Device row reuses the last reference attribute looked up above. For ATV312
-                // this can be a fallback attribute, or an empty one when no reference was found.
-                tableToPrint.Add(new TopologyDescriptor(ATV31ModbusSystemServices.Properties.Resource.LBL_DEVICE, topologyIdentificationAtt.AsString()));
+                // this can be a fallback attribute, an empty one, or none when the last fallback
+                // does not exist; the row is then empty.
+                tableToPrint.Add(new TopologyDescriptor(ATV31ModbusSystemServices.Properties.Resource.LBL_DEVICE, (topologyIdentificationAtt != null) ? topologyIdentificationAtt.AsString() : string.Empty));
 
                 IAttribute versionAttrib = topologyIdentificationParameter.GetAttribute(m_Drive + "_FirmWareVersionToDisplay");
                 // The display version is preferred; the raw version is used when it is empty.
