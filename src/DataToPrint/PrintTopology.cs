@@ -58,7 +58,7 @@ namespace ATV31ModbusSystemServices.DataToPrint
             if ((arguments != null) && (arguments.Length > 1)) {
                 // A module-to-load value other than "{}" selects the ATV31 configuration; the
                 // value "{}" selects ATV312.
-                if (deviceBrick.parametersManager.GetAttribute(string.Format(ATV31_DEVICE_MODULE_TO_LOAD)).AsString() != "{}") {
+                if (deviceBrick.parametersManager.GetAttribute(ATV31_DEVICE_MODULE_TO_LOAD).AsString() != "{}") {
                     m_topologyConfig = (IConfiguration)deviceBrick.parametersManager.GetElement(ATV31_DEVICE_TO_LOAD_PATH);
                     m_Drive = DRIVE_ATV31;
                 } else {

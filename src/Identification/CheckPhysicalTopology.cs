@@ -30,12 +30,12 @@ namespace ATV31ModbusSystemServices.Identification
         {
             if (this.systemDevice != null) {
                 object[] result;
-                if (((DeviceBrick)systemDevice).protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID) {
-                    object[] objectList = ((DeviceBrick)this.systemDevice).protocolsManager.GetUserConnectionInfoAsObjects();
+                if (this.systemDevice.protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID) {
+                    object[] objectList = this.systemDevice.protocolsManager.GetUserConnectionInfoAsObjects();
                     // The first user connection item must be a boxed byte.
-                    result = ((DeviceBrick)this.systemDevice).protocolsManager.Connect(new object[] { (byte)objectList[0], CheckPhysicalTopology.TIME_OUT });
+                    result = this.systemDevice.protocolsManager.Connect(new object[] { (byte)objectList[0], CheckPhysicalTopology.TIME_OUT });
                 } else {
-                    result = ((DeviceBrick)this.systemDevice).protocolsManager.Connect(new object[] { (byte)0xF8, CheckPhysicalTopology.TIME_OUT });
+                    result = this.systemDevice.protocolsManager.Connect(new object[] { (byte)0xF8, CheckPhysicalTopology.TIME_OUT });
                 }
 
                 if ((result != null) && (result.Length > 0)) {
@@ -52,7 +52,7 @@ namespace ATV31ModbusSystemServices.Identification
             // Disconnect is called only while a non-empty id is held, and the id is cleared
             // afterwards, so repeated calls are harmless.
             if ((this.systemDevice != null) && (string.Empty != connectionId)) {
-                ((DeviceBrick)this.systemDevice).protocolsManager.Disconnect(new object[] { connectionId, CheckPhysicalTopology.TIME_OUT });
+                this.systemDevice.protocolsManager.Disconnect(new object[] { connectionId, CheckPhysicalTopology.TIME_OUT });
                 connectionId = string.Empty;
             }
         }
@@ -60,7 +60,7 @@ namespace ATV31ModbusSystemServices.Identification
         protected override object[] ReadParameter(ushort address)
         {
             // Single-register read, count 0x01, at the requested address.
-            return ((DeviceBrick)this.systemDevice).protocolsManager.ExecuteCommunicationService("READ_PARAMETER", new object[] { this.connectionId, address, 0x01, CheckPhysicalTopology.TIME_OUT });
+            return this.systemDevice.protocolsManager.ExecuteCommunicationService("READ_PARAMETER", new object[] { this.connectionId, address, 0x01, CheckPhysicalTopology.TIME_OUT });
         }
     }
 }

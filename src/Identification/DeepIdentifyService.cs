@@ -30,7 +30,7 @@ namespace ATV31ModbusSystemServices.Identification
         protected override string[] ZallanexIdentification()
         {
             string[] result = new string[] { "", "", "" };
-            object[] resultObj = ((DeviceBrick)device).ProtocolsManager.ExecuteCommunicationService("ZALLANEX_IDENTIFICATION",
+            object[] resultObj = this.device.ProtocolsManager.ExecuteCommunicationService("ZALLANEX_IDENTIFICATION",
                             new object[] { connectionId, (byte)0x01, DeepIdentifyService.TIME_OUT });
 
             if ((resultObj != null) && (resultObj.Length > 6)) {
@@ -52,7 +52,7 @@ namespace ATV31ModbusSystemServices.Identification
         /// </summary>
         protected override object[] ReadParameter(ushort address)
         {
-            return ((DeviceBrick)device).ProtocolsManager.ExecuteCommunicationService("READ_PARAMETER",
+            return this.device.ProtocolsManager.ExecuteCommunicationService("READ_PARAMETER",
                     new object[] { this.connectionId, address, 0x01, DeepIdentifyService.TIME_OUT });
         }
 
@@ -64,12 +64,12 @@ namespace ATV31ModbusSystemServices.Identification
         {
             if (this.device != null) {
                 object[] result;
-                if (((DeviceBrick)this.device).protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID) {
-                    object[] objectList = ((DeviceBrick)this.device).protocolsManager.GetUserConnectionInfoAsObjects();
+                if (this.device.protocolsManager.GetWorkingPhysicalProtocol() == MODBUS_SL_ID) {
+                    object[] objectList = this.device.protocolsManager.GetUserConnectionInfoAsObjects();
                     // The first connection info item must unbox as a byte.
-                    result = ((DeviceBrick)this.device).protocolsManager.Connect(new object[] { (byte)objectList[0], DeepIdentifyService.TIME_OUT });
+                    result = this.device.protocolsManager.Connect(new object[] { (byte)objectList[0], DeepIdentifyService.TIME_OUT });
                 } else {
-                    result = ((DeviceBrick)this.device).protocolsManager.Connect(new object[] { (byte)0xF8, DeepIdentifyService.TIME_OUT });
+                    result = this.device.protocolsManager.Connect(new object[] { (byte)0xF8, DeepIdentifyService.TIME_OUT });
                 }
 
                 if ((result != null) && (result.Length > 0)) {
@@ -87,7 +87,7 @@ namespace ATV31ModbusSystemServices.Identification
         protected override void Disconnect()
         {
             if ((this.device != null) && (string.Empty != connectionId)) {
-                ((DeviceBrick)this.device).protocolsManager.Disconnect(new object[] { connectionId, DeepIdentifyService.TIME_OUT });
+                this.device.protocolsManager.Disconnect(new object[] { connectionId, DeepIdentifyService.TIME_OUT });
                 connectionId = string.Empty;
             }
         }
