@@ -83,10 +83,9 @@ namespace ATV31ModbusSystemServices.DataToPrint
         {
             get
             {
-                IList<TopologyDescriptor> tableToPrint = null;
                 IParameter topologyIdentificationParameter = m_topologyConfig.GetParameter(m_Drive + "_Identification");
 
-                tableToPrint = new List<TopologyDescriptor>();
+                IList<TopologyDescriptor> tableToPrint = new List<TopologyDescriptor>();
 
                 #region Characteristics
                 tableToPrint.Add(new TopologyDescriptor(ATV31ModbusSystemServices.Properties.Resource.LBL_CHARACTERISTICS, string.Empty, _COLOR_LIGHTGRAY));

@@ -87,14 +87,11 @@ namespace ATV31ModbusSystemServices.Identification
                 // Reads three items from this list without checking its length, so a list shorter
                 // than three throws.
                 List<string[]> result1List = (List<string[]>)result[6];
-                string[] item0 = result1List[0];
-                identifier += item0[1];
+                identifier += result1List[0][1];
                 identifier += "/";
-                string[] item1 = result1List[1];
-                identifier += item1[1];
+                identifier += result1List[1][1];
                 identifier += "/";
-                string[] item2 = result1List[2];
-                identifier += item2[1];
+                identifier += result1List[2][1];
             }
             return identifier;
         }

@@ -36,12 +36,9 @@ namespace ATV31ModbusSystemServices.Identification
             if ((resultObj != null) && (resultObj.Length > 6)) {
                 // Assumes at least three items in the list; fewer throws.
                 List<string[]> result1List = (List<string[]>)resultObj[6];
-                string[] item0 = result1List[0];
-                result[0] = item0[1];
-                string[] item1 = result1List[1];
-                result[1] = item1[1];
-                string[] item2 = result1List[2];
-                result[2] = item2[1];
+                result[0] = result1List[0][1];
+                result[1] = result1List[1][1];
+                result[2] = result1List[2][1];
             }
 
             return result;
