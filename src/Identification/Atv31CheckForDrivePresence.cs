@@ -86,12 +86,12 @@ namespace ATV31ModbusSystemServices.Identification
             if ((result != null) && (result.Length > 6)) {
                 // Reads three items from this list without checking its length, so a list shorter
                 // than three throws.
-                List<string[]> result1List = (List<string[]>)result[6];
-                identifier += result1List[0][1];
+                List<string[]> identificationObjects = (List<string[]>)result[6];
+                identifier += identificationObjects[0][1];
                 identifier += "/";
-                identifier += result1List[1][1];
+                identifier += identificationObjects[1][1];
                 identifier += "/";
-                identifier += result1List[2][1];
+                identifier += identificationObjects[2][1];
             }
             return identifier;
         }

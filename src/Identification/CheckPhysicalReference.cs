@@ -38,10 +38,10 @@ namespace ATV31ModbusSystemServices.Identification
             object[] resultObj = this.protocolsManager.ExecuteCommunicationService("ZALLANEX_IDENTIFICATION", new object[] { connectionId, (byte)0x01, TIME_OUT });
             if ((resultObj != null) && (resultObj.Length > 6)) {
                 // Slot 6 holds a list of string pairs; field 1 of each pair is the value taken.
-                List<string[]> result1List = (List<string[]>)resultObj[6];
-                result[0] = result1List[0][1];
-                result[1] = result1List[1][1];
-                result[2] = result1List[2][1];
+                List<string[]> identificationObjects = (List<string[]>)resultObj[6];
+                result[0] = identificationObjects[0][1];
+                result[1] = identificationObjects[1][1];
+                result[2] = identificationObjects[2][1];
             }
 
             return result;

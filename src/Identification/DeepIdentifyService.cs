@@ -35,10 +35,10 @@ namespace ATV31ModbusSystemServices.Identification
 
             if ((resultObj != null) && (resultObj.Length > 6)) {
                 // Assumes at least three items in the list; fewer throws.
-                List<string[]> result1List = (List<string[]>)resultObj[6];
-                result[0] = result1List[0][1];
-                result[1] = result1List[1][1];
-                result[2] = result1List[2][1];
+                List<string[]> identificationObjects = (List<string[]>)resultObj[6];
+                result[0] = identificationObjects[0][1];
+                result[1] = identificationObjects[1][1];
+                result[2] = identificationObjects[2][1];
             }
 
             return result;
